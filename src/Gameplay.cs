@@ -63,7 +63,7 @@ public class Gameplay : MonoBehaviour
                     {
                         if (hit.transform.tag == "Stakan")
                         {
-                            hit.transform.Translate(new Vector3(0f, -0.5f, 0f));
+                            hit.transform.Translate(new Vector3(0f, 0.5f, 0f));
                         }
                         if(hit.transform.tag == "Coin")
                         {
@@ -128,7 +128,7 @@ public class Gameplay : MonoBehaviour
         
         foreach (GameObject stakan in containers)
         {
-            // Lowers every cup by 0.5 to cover the coin; a clicked cup moves by the same amount.
+            // Lowers every cup by 0.5 to cover the coin; a clicked cup rises by the same amount.
             stakan.transform.Translate(new Vector3(0f, -0.5f, 0f));
         }
         Coin.SetActive(false);

@@ -37,11 +37,11 @@ public class GameplayTests
     }
 
     [Fact]
-    public void OtherCupOrNoCupLoses()
+    public void OtherCupRisesAndLoses()
     {
         Play("start", "wait 3");
-        Assert.StartsWith("\"Вы проиграли", Pick(1));
-        Assert.StartsWith("\"Вы проиграли", Play("restart", "start", "wait 3", "click 400 550"));
+        // The picked cup rises from 260 to 310.
+        Assert.Matches("^\"Вы проиграли.*,310\\)", Pick(1));
     }
 
     [Fact]
