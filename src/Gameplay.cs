@@ -120,6 +120,8 @@ public class Gameplay : MonoBehaviour
             pos2.position = conpos1.position;
         }
         yield return new WaitForSeconds(0.5f);
+        if (Move == false) yield break;
+        Move = false;
         i++;
         Stop = true;
     }

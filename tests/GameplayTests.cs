@@ -26,6 +26,7 @@ public class GameplayTests
         Assert.StartsWith("\"Выберите стакан", line);
         Assert.EndsWith($" Coin({400 + 100 * game.containers[game.coinpos].transform.position.x},260)", line);
         Assert.Equal([-2f, 0, 2], game.containers.Select(c => c.transform.position.x).Order());
+        Assert.False(game.Move);
     }
 
     [Fact]
